@@ -90,9 +90,9 @@ public class SteeringWheel : MonoBehaviour
 				else{
 					if(wheelAngle > 0)wheelAngle -= newStep;
 					else wheelAngle += newStep;
-					HorizontalDir = wheelAngle/60;	
 					
 				}
+				HorizontalDir = wheelAngle/60;	
 			}
 		}
 	}
