@@ -337,10 +337,15 @@ public class JobTests
 		ControlButton pedals = Pedals();
 		WheelScriptAndroid car = Add<WheelScriptAndroid>("player car");
 		car.wheelFL = Wheel(); car.wheelFR = Wheel(); car.wheelRL = Wheel(); car.wheelRR = Wheel();
-		Touching(TouchPhase.Began, 475, 10);
-		pedals.OnGUI();
+		(float, float) Pull() { pedals.OnGUI(); car.Update(); return (car.wheelRL.motorTorque, car.wheelRR.motorTorque); }
+		Touching(TouchPhase.Began, 475, 15);
+		Assert.Equal((50f, 50f), Pull());
+		Touching(TouchPhase.Began, 325, 15);
+		Assert.Equal((-50f, -50f), Pull());
+		Input.touches = new Touch[0];
+		Assert.Equal((0f, 0f), Pull());
 		TurnedSteeringWheel(500);
 		car.Update();
-		Assert.Equal((50f, 50f, 15f, 15f), (car.wheelRL.motorTorque, car.wheelRR.motorTorque, car.wheelFL.steerAngle, car.wheelFR.steerAngle));
+		Assert.Equal((15f, 15f), (car.wheelFL.steerAngle, car.wheelFR.steerAngle));
 	}
 }
