@@ -45,7 +45,8 @@ public class AICarScript : MonoBehaviour
 	
 	public virtual void  EngineSound (){
 		int i = 0;
-		for(i = 0; i < gearRatio.Length; i++){
+		if(gearRatio.Length == 0) return;
+		for(i = 0; i < gearRatio.Length - 1; i++){
 			if(gearRatio[i] > currentSpeed)
 				break;
 		}

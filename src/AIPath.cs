@@ -10,6 +10,7 @@ public class AIPath : MonoBehaviour
 
 	public virtual void  OnDrawGizmos (){
 		Gizmos.color = rayColor ;
+		path = new Array();
 		Component[] pathTransforms = transform.GetComponentsInChildren(typeof(Transform));
 		foreach(Transform pathObj in pathTransforms){
 			this.path.Add(pathObj);

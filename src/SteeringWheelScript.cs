@@ -49,6 +49,8 @@ public class SteeringWheelScript : MonoBehaviour {
 				}
 			}
 		}else {
+			HorizontalDir = 0;
+			transform.rotation = Quaternion.Euler(0, 0, 0);
 			if(touchDown == true){
 				foreach(Touch t in Input.touches){
 					int fingerId = t.fingerId;

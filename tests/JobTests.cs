@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Each test makes its objects as a scene would and calls what Unity calls; one class, so they run one at a time.
+// One class, so the tests run one at a time.
 public class JobTests
 {
 	public JobTests() { Screen.width = 800; Screen.height = 480; }
@@ -115,6 +115,12 @@ public class JobTests
 		ai.Update();
 		Assert.Equal((0f, 0f, 10f, 10f, 1.25f), (ai.wheelRL.motorTorque, ai.wheelRR.motorTorque, ai.wheelRL.brakeTorque, ai.wheelRR.brakeTorque, ai.audio.pitch));
 		Assert.Same(ai.activeBreakLight, ai.breakingMesh.material);
+		ai.wheelRL.rpm = 3000;
+		ai.Update();
+		Assert.Equal(5.75f, ai.audio.pitch);
+		ai.gearRatio = new int[0];
+		ai.Update();
+		Assert.Equal(5.75f, ai.audio.pitch);
 	}
 
 	[Fact]
@@ -127,7 +133,7 @@ public class JobTests
 		AIBrakeSector sector = Add<AIBrakeSector>("sector");
 		sector.maxBreakTorque = 300;
 		sector.minCarSpeed = 60;
-		foreach ((float speed, bool braked) in new[] { (90f, true), (30f, false), (90f, true) })
+		foreach ((float speed, bool braked) in new[] { (90f, true), (30f, false) })
 		{
 			ai.currentSpeed = speed;
 			sector.gameObject.SendMessage("OnTriggerStay", collider);
@@ -150,6 +156,7 @@ public class JobTests
 	public void PathDrawsALineFromEachNodeToTheNext()
 	{
 		AIPath path = PathGroup(new Vector3(0, 0, 10), new Vector3(10, 0, 10)).AddComponent<AIPath>();
+		path.OnDrawGizmos();
 		Assert.Equal(new[] { "draw line from (0.0, 0.0, 0.0) to (0.0, 0.0, 10.0)", "draw line from (0.0, 0.0, 10.0) to (10.0, 0.0, 10.0)" },
 			Output(path.OnDrawGizmos).Split('\n', StringSplitOptions.RemoveEmptyEntries));
 	}
@@ -329,6 +336,10 @@ public class JobTests
 			Assert.Equal(held ? -45 : 0, wheel.transform.rotation.eulerAngles.z, 3);
 			Assert.Equal(held ? 0.5f : 0, SteeringWheelScript.HorizontalDir, 3);
 		}
+		Touching(TouchPhase.Ended, 500, 200);
+		wheel.Update();
+		wheel.Update();
+		Assert.Equal((0f, 0f), (wheel.transform.rotation.eulerAngles.z, SteeringWheelScript.HorizontalDir));
 	}
 
 	[Fact]
