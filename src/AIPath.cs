@@ -17,10 +17,9 @@ public class AIPath : MonoBehaviour
 		}
 		
 		
-		foreach(Transform path1 in pathTransforms){
-			Transform trfrm1 = path1;
-			if(trfrm1== transform){
-				this.path.Add(path1);
+		foreach(Transform pathObj in pathTransforms){
+			if(pathObj == transform){
+				this.path.Add(pathObj);
 			}
 		}
 		
