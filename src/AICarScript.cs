@@ -87,7 +87,7 @@ public class AICarScript : MonoBehaviour
 
 	public virtual void  GetSteer (){
 		Transform currentPoint = path[currentPathObj] as Transform;
-		Vector3 RelativeWaypoint = transform.InverseTransformPoint(new Vector3(currentPoint.position.x, currentPoint.position.y, currentPoint.position.z));
+		Vector3 RelativeWaypoint = transform.InverseTransformPoint(currentPoint.position);
 		float newSteer = maxSteer * (RelativeWaypoint.x/RelativeWaypoint.magnitude);
 		wheelFL.steerAngle = newSteer;
 		wheelFR.steerAngle  =newSteer;
