@@ -47,7 +47,7 @@ public class FinishLineScript : MonoBehaviour
 			
 			PlayerTimeText.text = ts.GetTimeString();
 			
-			string[] player_result = PlayerTimeText.text.Split(":"[0]);
+			string[] player_result = PlayerTimeText.text.Split(':');
 			int player_first = int.Parse(player_result[0]);
 			int player_second = int.Parse(player_result[1]);
 			int player_third = int.Parse(player_result[2]);
@@ -91,7 +91,7 @@ public class FinishLineScript : MonoBehaviour
 			Debug.Log(HideObject.Length+" d ddddddddddddddddddd");
 			
 			foreach(GameObject go in HideObject){
-				Destroy(go.gameObject);
+				Destroy(go);
 			}
 
 		}

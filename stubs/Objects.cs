@@ -21,7 +21,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 
 		public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); }
-		public GameObject gameObject => this;
 		public bool activeSelf { get; private set; } = true;
 		public void SetActive(bool value) { activeSelf = value; }
 		public T AddComponent<T>() where T : Component, new() { T c = new T { gameObject = this }; components.Add(c); return c; }
