@@ -25,7 +25,7 @@ public class AICarDetector : MonoBehaviour
 	}
 
 	void  OnTriggerEnter ( Collider other  ){
-		if(other.collider.tag == "Car"){
+		if(other.tag == "Car"){
 		}
 	}
 

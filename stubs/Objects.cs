@@ -41,7 +41,6 @@ namespace UnityEngine
 		public string tag => gameObject.tag;
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public AudioSource audio => GetComponent<AudioSource>();
-		public Collider collider => GetComponent<Collider>();
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
 		// Itself first, then its children depth first.
