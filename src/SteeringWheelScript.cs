@@ -38,11 +38,10 @@ public class SteeringWheelScript : MonoBehaviour {
 
 			if(touch.x > transform.position.x )
 				mouseAngle *= -1;
-			Quaternion temp = Quaternion.Euler(0, 0, mouseAngle-wheelTempAngle);
 			wheelImage.GetWorldCorners(wheelCorner);
 			
 			if(Mathf.Abs(mouseAngle-wheelTempAngle)< 90)
-				transform.rotation = temp;
+				transform.rotation = Quaternion.Euler(0, 0, mouseAngle-wheelTempAngle);
 			Debug.Log(mouseAngle-wheelTempAngle);
 			
 			HorizontalDir = -1*(mouseAngle-wheelTempAngle)/90;
@@ -53,16 +52,12 @@ public class SteeringWheelScript : MonoBehaviour {
 			transform.rotation = Quaternion.Euler(0, 0, 0);
 			if(touchDown == true){
 				foreach(Touch t in Input.touches){
-					int fingerId = t.fingerId;
-					if(t.phase == TouchPhase.Began && UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(fingerId)){
+					if(t.phase == TouchPhase.Began && UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(t.fingerId)){
 						wheelBeingHeld  =true ;
-						wheelTempAngle = Vector2.Angle(Vector2.up, t.position-wheelCenter); 
 						touchId = t.fingerId;
 						
-						Vector2 currTouch = t.position;
-						
-						wheelTempAngle = Vector2.Angle(Vector2.up, currTouch-wheelCenter); 
-						if(currTouch.x > transform.position.x )
+						wheelTempAngle = Vector2.Angle(Vector2.up, t.position-wheelCenter); 
+						if(t.position.x > transform.position.x )
 							wheelTempAngle *= -1;
 						
 					}	
