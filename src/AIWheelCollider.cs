@@ -14,9 +14,9 @@ public class AIWheelCoillider : MonoBehaviour
 	transform.Rotate((myWheelCollider.rpm/60*360)*Time.deltaTime,0,0);
 		
 		float turning = myWheelCollider.steerAngle - transform.localEulerAngles.z;
-		Vector3 wheelTransform = transform.localEulerAngles;
-		wheelTransform.y = turning;
-		transform.localEulerAngles = wheelTransform;
+		Vector3 wheelAngles = transform.localEulerAngles;
+		wheelAngles.y = turning;
+		transform.localEulerAngles = wheelAngles;
 				
 		RaycastHit hit = default(RaycastHit);
 		Vector3 thisrim = default(Vector3);
