@@ -12,7 +12,7 @@ public class LapTimer : MonoBehaviour
 	}
 
 	public virtual void  Update (){
-	 timer += Time.deltaTime*1;
+	 timer += Time.deltaTime;
 	}
 
 	public virtual void  OnGUI (){
